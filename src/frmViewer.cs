@@ -14,6 +14,7 @@ using DorvoZo.Foundation.Utility;
 using SdkAPI.Core;
 using System.Drawing.Printing;
 using DorvoZo.Foundation.Data.Tables;
+using PrintController = SdkAPI.Core.PrintController;
 
 namespace DorvoZo
 {
