@@ -204,10 +204,11 @@ namespace DorvoZo
                 return;
             }
             // Image.FromFile keeps the source file locked until the image is disposed, so the
-            // previous image is released before it is replaced.
+            // previous image is released and cleared before it is replaced.
             if (this.picLabel.Image != null)
             {
                 picLabel.Image.Dispose();
+                picLabel.Image = null;
             }
             string fileName = lstArchivedLabel.SelectedItem.ToString();
             var fileToPrint = Path.Combine(archivePath, fileName);

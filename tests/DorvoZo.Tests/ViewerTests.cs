@@ -158,6 +158,30 @@ namespace DorvoZo.Tests
         }
 
         [Fact]
+        public void PreviewsTheSelectedZplWithTheImageThatTheServiceRenders()
+        {
+            Archive("A_1.zpl", "^XA^FDpreview^FS^XZ");
+
+            var picture = Find<PictureBox>(OpenViewer(), "picLabel");
+
+            Assert.Equal("^XA^FDpreview^FS^XZ", _renderService.LastBody);
+            Assert.Equal(new System.Drawing.Size(8, 12), picture.Image.Size);
+        }
+
+        [Fact]
+        public void APreviewTheServiceRejectsLeavesNoDisposedImage()
+        {
+            Archive("A_1.tif");
+            Archive("B_1.zpl", "no label");
+            var viewer = OpenViewer();
+            _renderService.Fail = true;
+
+            Find<ListBox>(viewer, "lstArchivedLabel").SelectedItem = "B_1.zpl";
+
+            Assert.Null(Find<PictureBox>(viewer, "picLabel").Image);
+        }
+
+        [Fact]
         public void DeletesTheSelectedLabelAndReloadsTheListAndShowsTheErrorWithNothingSelected()
         {
             Archive("A_1.zpl");
