@@ -17,9 +17,8 @@ namespace DorvoZo.Foundation.Data
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             Connection = new SqliteConnection("Data Source=" + Path.Combine(folder, "DorvoZo.db"));
             Connection.Open();
-            using (var command = Connection.CreateCommand())
+            using (var command = CreateCommand(File.ReadAllText(Path.Combine(folder, "Schema.sql"))))
             {
-                command.CommandText = File.ReadAllText(Path.Combine(folder, "Schema.sql"));
                 command.ExecuteNonQuery();
             }
         }
