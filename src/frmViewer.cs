@@ -203,8 +203,8 @@ namespace DorvoZo
             {
                 return;
             }
-            // Image.FromFile keeps the source file locked until the image is disposed, so the
-            // previous image is released and cleared before it is replaced.
+            // A TIFF is read into memory, as Image.FromFile would keep the file locked and stop its
+            // deletion; the previous image is released and cleared before it is replaced.
             if (this.picLabel.Image != null)
             {
                 picLabel.Image.Dispose();
@@ -215,7 +215,7 @@ namespace DorvoZo
 
             if (fileName.ToLower().EndsWith("tif"))
             {
-                Image image = Image.FromFile(fileToPrint);
+                Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(fileToPrint)));
                 this.picLabel.Image = image;
                 return;
             }
@@ -238,7 +238,7 @@ namespace DorvoZo
         /// <summary>
         /// Posts the ZPL synchronously on the UI thread on every selection change. The density and
         /// label size in the URL are fixed and do not follow DpiSetting. A WebException on the
-        /// response returns null, so the caller assigns no image.
+        /// request or the response returns null, so the caller assigns no image.
         /// </summary>
         private Image ShowLabel(string labelContent)
         {
@@ -247,11 +247,11 @@ namespace DorvoZo
             httpWebRequest.Method = "POST";
             httpWebRequest.ContentType = "application/x-www-form-urlencoded";
             httpWebRequest.ContentLength = bytes.Length;
-            Stream requestStream = httpWebRequest.GetRequestStream();
-            requestStream.Write(bytes, 0, bytes.Length);
-            requestStream.Close();
             try
             {
+                Stream requestStream = httpWebRequest.GetRequestStream();
+                requestStream.Write(bytes, 0, bytes.Length);
+                requestStream.Close();
                 Stream responseStream = ((HttpWebResponse)httpWebRequest.GetResponse()).GetResponseStream();
                 Image image = Image.FromStream(responseStream);
                 responseStream.Close();

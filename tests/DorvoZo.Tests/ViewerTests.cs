@@ -169,13 +169,19 @@ namespace DorvoZo.Tests
         }
 
         [Fact]
-        public void APreviewTheServiceRejectsLeavesNoDisposedImage()
+        public void APreviewTheServiceRejectsOrCannotBeReachedLeavesNoImage()
         {
             Archive("A_1.tif");
             Archive("B_1.zpl", "no label");
             var viewer = OpenViewer();
             _renderService.Fail = true;
 
+            Find<ListBox>(viewer, "lstArchivedLabel").SelectedItem = "B_1.zpl";
+
+            Assert.Null(Find<PictureBox>(viewer, "picLabel").Image);
+
+            _renderService.Dispose();
+            Find<ListBox>(viewer, "lstArchivedLabel").SelectedItem = "A_1.tif";
             Find<ListBox>(viewer, "lstArchivedLabel").SelectedItem = "B_1.zpl";
 
             Assert.Null(Find<PictureBox>(viewer, "picLabel").Image);
