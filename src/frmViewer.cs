@@ -243,7 +243,7 @@ namespace DorvoZo
         private Image ShowLabel(string labelContent)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(labelContent);
-            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.CreateHttp("http://api.labelary.com/v1/printers/8dpmm/labels/4x6/0/");
+            HttpWebRequest httpWebRequest = WebRequest.CreateHttp("http://api.labelary.com/v1/printers/8dpmm/labels/4x6/0/");
             httpWebRequest.Method = "POST";
             httpWebRequest.ContentType = "application/x-www-form-urlencoded";
             httpWebRequest.ContentLength = bytes.Length;
@@ -252,7 +252,7 @@ namespace DorvoZo
                 Stream requestStream = httpWebRequest.GetRequestStream();
                 requestStream.Write(bytes, 0, bytes.Length);
                 requestStream.Close();
-                Stream responseStream = ((HttpWebResponse)httpWebRequest.GetResponse()).GetResponseStream();
+                Stream responseStream = httpWebRequest.GetResponse().GetResponseStream();
                 Image image = Image.FromStream(responseStream);
                 responseStream.Close();
                 return image;
