@@ -81,7 +81,7 @@ namespace DorvoZo
             lstArchivedLabel.Items.Clear();
             // The match is on the end of the name, ignoring case. The list holds bare file names,
             // and the full path is always rebuilt from archivePath.
-            var ArchivedFiles = Directory.GetFiles(archivePath).ToList().Where(f => f.ToLower().EndsWith("zpl") || f.ToLower().EndsWith("tif")).ToList();
+            var ArchivedFiles = Directory.GetFiles(archivePath).Where(f => f.ToLower().EndsWith("zpl") || f.ToLower().EndsWith("tif")).ToList();
             ArchivedFiles.ForEach(c => { lstArchivedLabel.Items.Add(Path.GetFileName(c)); });
             _log.Info($"Loaded {ArchivedFiles.Count} archived files", nameof(LoadFiles), nameof(frmViewer));
             if (lstArchivedLabel.Items.Count > 0)
@@ -211,19 +211,18 @@ namespace DorvoZo
                 picLabel.Image = null;
             }
             string fileName = lstArchivedLabel.SelectedItem.ToString();
-            var fileToPrint = Path.Combine(archivePath, fileName);
+            var fileToShow = Path.Combine(archivePath, fileName);
 
             if (fileName.ToLower().EndsWith("tif"))
             {
-                Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(fileToPrint)));
-                this.picLabel.Image = image;
+                this.picLabel.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(fileToShow)));
                 return;
             }
 
             
 
             // ZPL files are rendered remotely for the preview, and the file itself is not changed.
-            using (StreamReader reader = File.OpenText(fileToPrint))
+            using (StreamReader reader = File.OpenText(fileToShow))
             {
                 string zpl = reader.ReadToEnd();
                 reader.Close();
